@@ -1,0 +1,13 @@
+namespace Data
+{
+	public class ClearCondition
+	{
+		public bool isGetBaby;
+		public bool isKillWolf;
+	}
+
+	public class Level
+	{
+		public ClearCondition clearCondition = new ClearCondition();
+	}
+}
