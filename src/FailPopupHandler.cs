@@ -29,14 +29,14 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 	public void OnEnterPopup(object param)
 	{
 		Debug.Log("dbg--广告闯关失败");
-		BMSoundHelper.Play("popup_in", bLoop: false, 1f);
+		BMSoundHelper.Play("popup_in");
 		// The param must be a Data.Level; any other type makes the cast throw.
 		level = (Data.Level)param;
 		// All three goal views are hidden first because the popup may be reused, and only one
 		// should show.
-		baby.SetActive(value: false);
-		carrots.SetActive(value: false);
-		wolf.SetActive(value: false);
+		baby.SetActive(false);
+		carrots.SetActive(false);
+		wolf.SetActive(false);
 		OnChinesization();
 		// Goal checks run in order, so the rescue goal wins over the boss goal, and any level with
 		// neither flag gets the carrot view.
@@ -44,7 +44,7 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 		{
 			bg.spriteName = "bg_popup_normal-out";
 			bg_in.spriteName = "bg_cha-fail";
-			baby.SetActive(value: true);
+			baby.SetActive(true);
 			missionText.text = "你没能救下\n所有的\n小兔子…";
 			return;
 		}
@@ -52,19 +52,19 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 		{
 			bg.spriteName = "bg_popup_boss-out";
 			bg_in.spriteName = "bg_cha-wolf";
-			wolf.SetActive(value: true);
+			wolf.SetActive(true);
 			missionText.text = "你没能打败\n那只狼…";
 			return;
 		}
 		bg.spriteName = "bg_popup_normal-out";
 		bg_in.spriteName = "bg_cha-fail";
-		carrots.SetActive(value: true);
+		carrots.SetActive(true);
 		missionText.text = "你没能把\n胡萝卜\n都收齐...";
 	}
 
 	public void OnLeavePopup()
 	{
-		BMSoundHelper.Play("popup_out", bLoop: false, 1f);
+		BMSoundHelper.Play("popup_out");
 	}
 
 	private void OnClickRetry()
@@ -75,7 +75,7 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 		{
 			MyAdvertisementManager.OnShowInnerAds(5);
 		}
-		BMSoundHelper.Play("common_button", bLoop: false, 1f);
+		BMSoundHelper.Play("common_button");
 		if (Scene.IsPopupOpen("FailPopup"))
 		{
 			// Retry closes with true, while Close and Escape pass false.
@@ -85,7 +85,7 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 
 	private void OnClickClose()
 	{
-		BMSoundHelper.Play("common_button", bLoop: false, 1f);
+		BMSoundHelper.Play("common_button");
 		if (Scene.IsPopupOpen("FailPopup"))
 		{
 			Scene.ClosePopup("FailPopup", false);
@@ -102,7 +102,7 @@ public class FailPopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 
 	private void OnChinesization()
 	{
-		base.transform.Find("Form/bg/title-bg/level").GetComponent<TMPro.TextMeshPro>().text = "失败";
-		base.transform.Find("Form/btn/Retry/text").GetComponent<TMPro.TextMeshPro>().text = "重新开始";
+		transform.Find("Form/bg/title-bg/level").GetComponent<TMPro.TextMeshPro>().text = "失败";
+		transform.Find("Form/btn/Retry/text").GetComponent<TMPro.TextMeshPro>().text = "重新开始";
 	}
 }
