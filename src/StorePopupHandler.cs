@@ -102,11 +102,11 @@ public class StorePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
 		
 		// The lock is released in the callback whether or not the purchase succeeded.
 		Scene.Lock("Loading");
-		StoreService.ProcessBuyItem(item, delegate(bool succese)
+		StoreService.ProcessBuyItem(item, delegate(bool success)
 		{
 			Scene.Unlock();
 			
-			if( succese )
+			if( success )
 			{
 				removeads.SetActive(false);
 				removeadsdisable.SetActive(true);
@@ -160,15 +160,15 @@ public class StorePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
     {
         transform.Find("Form/bg/title-bg/text").GetComponent<TMPro.TextMeshPro>().text = "商店";
 
-        Transform trans = transform.Find("Form/ScrollAreaYAxis/Contents").transform;
+        Transform trans = transform.Find("Form/ScrollAreaYAxis/Contents");
 
         Debug.Log("dbg--显示商店界面==" + trans.childCount);
 
         // Prices are set by child index, so the order of the Contents children must match these
         // packs.
-        trans.GetChild(0).transform.Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "6 元";
-        trans.GetChild(1).transform.Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "30 元";
-        trans.GetChild(2).transform.Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "58 元";
+        trans.GetChild(0).Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "6 元";
+        trans.GetChild(1).Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "30 元";
+        trans.GetChild(2).Find("buy/text").GetComponent<TMPro.TextMeshPro>().text = "58 元";
 
         transform.Find("Form/ScrollAreaYAxis/hotItem/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
         transform.Find("Form/ScrollAreaYAxis/bestItem/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
@@ -177,9 +177,9 @@ public class StorePopupHandler : MonoBehaviour, IPopupWnd, IHandlerBase
         transform.Find("Form/ScrollAreaYAxis/hotItem/Count").GetComponent<TMPro.TextMeshPro>().text = "10";
         transform.Find("Form/ScrollAreaYAxis/bestItem/buy/text").GetComponent<TMPro.TextMeshPro>().text = "128 元";
 
-        trans.transform.Find("coin810/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
-        trans.transform.Find("coin390/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
-        trans.transform.Find("coin35/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
+        trans.Find("coin810/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
+        trans.Find("coin390/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
+        trans.Find("coin35/FirstPurchase/Description").GetComponent<TMPro.TextMeshPro>().text = "";
 
         // The fourth child is hidden, so Contents needs at least four children.
         trans.GetChild(3).gameObject.SetActive(false);
