@@ -21,8 +21,7 @@ public class StoreItem : MonoBehaviour
 		// count is fetched only while zero, so the first reward's count is cached across calls;
 		// the shop item needs at least one reward.
 		if(this.count == 0){
-			var package = Context.UncleBill.GetShopItemByID(this.iap).rewards[0];
-			count = package.count;
+			count = Context.UncleBill.GetShopItemByID(this.iap).rewards[0].count;
 		}
 
         this.didPurchase = true;
